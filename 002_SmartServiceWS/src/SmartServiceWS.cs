@@ -10,10 +10,11 @@ namespace Smart.ServiceWS
     public partial class SmartServiceWS : ServiceBase
     {
         /// <summary>
-        /// Runs its callbacks on thread-pool threads, so a run that takes longer than the interval
-        /// can overlap the next and share the fields below.
+        /// Runs its callbacks on thread-pool threads; a run that takes longer than the interval
+        /// makes the next one wait on _bloqueio, since they share the fields below.
         /// </summary>
         private Timer _worker;
+        private readonly object _bloqueio = new object();
         /// <summary>
         /// Period in milliseconds; 60000 gives one export per minute.
         /// </summary>
@@ -46,28 +47,31 @@ namespace Smart.ServiceWS
         /// </summary>
         private void ExportaResultadoWS(Object state)
         {
-            try
+            lock (_bloqueio)
             {
-                b2b = new ExportaB2B();
-                b2b.ExportaResultadoWS();
-            }
-            catch (Smart.Common.SmartException e)
-            {
-                EventLog.WriteEntry("SmartException " + e.Message.ToString(), EventLogEntryType.Error);
-                DisparaEmailError("SmartException ", e.Message.ToString());
-            }
-            catch (Exception e)
-            {
-                EventLog.WriteEntry("Exception " + e.Message.ToString(), EventLogEntryType.Error);
-                DisparaEmailError("Exception ", e.Message.ToString());
-            }
-            finally
-            {
-                // Logged in every case, so each run leaves a completion entry even after an error
-                // entry.
-                EventLog.WriteEntry("Método ExportaResultatosWS concluido !", EventLogEntryType.SuccessAudit);
-                if (b2b == null)
+                try
+                {
                     b2b = new ExportaB2B();
+                    b2b.ExportaResultadoWS();
+                }
+                catch (Smart.Common.SmartException e)
+                {
+                    EventLog.WriteEntry("SmartException " + e.Message.ToString(), EventLogEntryType.Error);
+                    DisparaEmailError("SmartException ", e.Message.ToString());
+                }
+                catch (Exception e)
+                {
+                    EventLog.WriteEntry("Exception " + e.Message.ToString(), EventLogEntryType.Error);
+                    DisparaEmailError("Exception ", e.Message.ToString());
+                }
+                finally
+                {
+                    // Logged in every case, so each run leaves a completion entry even after an error
+                    // entry.
+                    EventLog.WriteEntry("Método ExportaResultatosWS concluido !", EventLogEntryType.SuccessAudit);
+                    if (b2b == null)
+                        b2b = new ExportaB2B();
+                }
             }
         }
 
