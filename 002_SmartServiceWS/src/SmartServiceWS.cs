@@ -38,6 +38,7 @@ namespace Smart.ServiceWS
 
         protected override void OnStop()
         {
+            _worker.Dispose();
             System.Console.WriteLine("O serviço parou.");
         }
 
