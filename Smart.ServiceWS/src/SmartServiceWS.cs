@@ -57,13 +57,13 @@ namespace Smart.ServiceWS
                 }
                 catch (Smart.Common.SmartException e)
                 {
-                    EventLog.WriteEntry("SmartException " + e.Message.ToString(), EventLogEntryType.Error);
-                    DisparaEmailError("SmartException ", e.Message.ToString());
+                    EventLog.WriteEntry("SmartException " + e.Message, EventLogEntryType.Error);
+                    DisparaEmailError("SmartException ", e.Message);
                 }
                 catch (Exception e)
                 {
-                    EventLog.WriteEntry("Exception " + e.Message.ToString(), EventLogEntryType.Error);
-                    DisparaEmailError("Exception ", e.Message.ToString());
+                    EventLog.WriteEntry("Exception " + e.Message, EventLogEntryType.Error);
+                    DisparaEmailError("Exception ", e.Message);
                 }
                 finally
                 {
@@ -95,12 +95,12 @@ namespace Smart.ServiceWS
             }
             catch (Smart.Common.SmartException e)
             {
-                EventLog.WriteEntry("SmartException " + e.Message.ToString(), EventLogEntryType.Error);
+                EventLog.WriteEntry("SmartException " + e.Message, EventLogEntryType.Error);
                 b2b = new ExportaB2B();
             }
             catch (Exception e)
             {
-                EventLog.WriteEntry("Exception " + e.Message.ToString(), EventLogEntryType.Error);
+                EventLog.WriteEntry("Exception " + e.Message, EventLogEntryType.Error);
                 b2b = new ExportaB2B();
             }
         }
